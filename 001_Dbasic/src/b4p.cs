@@ -82,13 +82,13 @@ private Dbasic.EnhancedControls.CEnhancedMenu __main_mnubacklight;
 private Dbasic.EnhancedControls.CEnhancedMenu __main_mnuminimize;
 private string var__main_online = "";
 private string var__main_honyaku = "";
-private ELNERIA.Html.dzHtmlView __main_hcf;
+private ELNERIA.Html.HtmlView __main_hcf;
 private NotifyIconNS.NotifyIcon __main_ni;
 private Registry.Registry __main_reg;
 private System.Hardware __main_hard;
 private string var__main_banner = "";
 private ControlsExDevice.InputBox __main_input;
-private ELNERIA.Html.dzHtmlView __main_hc;
+private ELNERIA.Html.HtmlView __main_hc;
 private FormLib.FormLib __main_flib;
 		/// <summary>
 		/// Everything runs inside the constructor, including the message loop, so Main returns only
@@ -228,13 +228,14 @@ private FormLib.FormLib __main_flib;
 				tdRunning = System.Threading.Thread.CurrentThread;
 				// CodeBase comes back as a URI-like path. Stripping its 6-character "file:\"
 				// prefix gives a plain folder, for example "file:\\Program Files\tsky" becomes
-				// "\Program Files\tsky".
+				// "\Program Files\tsky". Mono on Linux gives "file:/tmp/tsky", where only the
+				// 5-character "file:" is stripped, so that "/tmp/tsky" stays.
 				b4pdir = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
 				// cPPC holds "true" or "false" as text, never a bool. Every device-only branch
 				// compares against the lowered text of true.
 				cPPC = "true";
-				if(b4pdir.StartsWith("file:\\")){
-					b4pdir = b4pdir.Remove(0,6);
+				if(b4pdir.StartsWith("file:\\") || b4pdir.StartsWith("file:/")){
+					b4pdir = b4pdir.Remove(0,b4pdir.StartsWith("file:/") ? 5 : 6);
 					// The platform is checked only when the prefix was found. Without the prefix,
 					// cPPC stays "true".
 					if(System.Environment.OSVersion.Platform != System.PlatformID.WinCE){
@@ -542,7 +543,7 @@ initialize();
 				htControls.Remove("__main_hcf");
 				// Both viewers are created on the named forms, so those forms must already exist.
 				// The full-screen view is 240 by 320, the device screen size.
-				__main_hcf = new ELNERIA.Html.dzHtmlView((Form)(object)CEnhancedObject.GetControlStringOrRef("main","frmHTML"),0,0,240,320);
+				__main_hcf = new ELNERIA.Html.HtmlView((Form)(object)CEnhancedObject.GetControlStringOrRef("main","frmHTML"),0,0,240,320);
 				htControls.Add("__main_hcf",__main_hcf);
 				if(!(CEnhancedObject.htShemotAzamim.Contains(__main_hcf))){
 					CEnhancedObject.htShemotAzamim.Add(__main_hcf,"__main_hcf");}
@@ -550,7 +551,7 @@ initialize();
 				htControls.Remove("__main_hc");
 				// The small view starts at -20,-20, which hides the page margins above and left of
 				// the form.
-				__main_hc = new ELNERIA.Html.dzHtmlView((Form)(object)CEnhancedObject.GetControlStringOrRef("main","frmMain"),-20,-20,280,195);
+				__main_hc = new ELNERIA.Html.HtmlView((Form)(object)CEnhancedObject.GetControlStringOrRef("main","frmMain"),-20,-20,280,195);
 				htControls.Add("__main_hc",__main_hc);
 				if(!(CEnhancedObject.htShemotAzamim.Contains(__main_hc))){
 					CEnhancedObject.htShemotAzamim.Add(__main_hc,"__main_hc");}
@@ -565,10 +566,10 @@ initialize();
 				// comes up offline, with the file name composed for the chosen month.
 				__main_buttonoffline_click();
 				__main_timerbanner.Enabled = bool.Parse(true.ToString().ToLower(cul));
-				// The MyShows folder is created at startup so the open dialog always has a folder
+				// The myshows folder is created at startup so the open dialog always has a folder
 				// to search. CreateDirectory does nothing if it already exists.
 				System.IO.Directory.CreateDirectory(System.IO.Path.Combine(b4pdir
-			 ,"MyShows"));
+			 ,"myshows"));
 				__main_labban.Height = (int)16;
 				__main_frmmain.show();
 				return "";}catch(System.Exception ex){ShowError(ex,"__main_app_start");return "";}}
