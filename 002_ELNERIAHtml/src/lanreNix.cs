@@ -110,6 +110,11 @@ namespace ELNERIA.Html
             // The display window starts at zero size. It gets its real size only when the message
             // window receives WM_SIZE, which is why it must be stored in Child here.
             _msgWnd.Child = _hwnd = CreateWindowEx(0, "DISPLAYCLASS", "", (uint)(WS_CHILD | WS_VISIBLE), 0, 0, 0, 0, _msgWnd.Hwnd, IntPtr.Zero, 0);
+            // The chain of resizing works like this: the control resizes, the message window is
+            // moved, the message window gets WM_SIZE, and the display child is resized.
+            // It is hooked before the bounds are set, so that the display child takes the
+            // first size too.
+            ctrl.Resize+=new EventHandler(ctrl_Resize);
             ctrl.Bounds = new System.Drawing.Rectangle(Left, Top, Width, Height);
             FormName.Controls.Add(ctrl);
             // Event handlers receive this two-element array, not the HtmlView, as sender. Element
@@ -118,9 +123,6 @@ namespace ELNERIA.Html
             OnHotSpoteventObject = new object[2] { this, "OnHotSpot" };
             OnTitleeventObject = new object[2] { this, "OnTitle" };
             OnBeforeNavigateeventObject = new object[2] { this, "OnBeforeNavigate" };
-            // The chain of resizing works like this: the control resizes, the message window is
-            // moved, the message window gets WM_SIZE, and the display child is resized.
-            ctrl.Resize+=new EventHandler(ctrl_Resize);
         }
         IntPtr Hwnd
         {
