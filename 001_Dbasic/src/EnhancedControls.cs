@@ -94,11 +94,12 @@ namespace Dbasic.EnhancedControls {
 			Invalidate();
 		}
 		/// <summary>
-		/// Before the message loop runs, the form becomes the one that b4p runs, and the main form
-		/// when there is none yet.
+		/// Before the message loop has shown the main form, the form becomes the one that b4p runs,
+		/// and the main form when there is none yet. (Under Mono, Application.MessageLoop turns
+		/// false when any modal box closes, so it can't tell.)
 		/// </summary>
 		public void show(){
-			if(!Application.MessageLoop){
+			if(b4p.mainForm == null || !b4p.mainForm.Visible){
 				b4p.shownForm = this;
 				if(b4p.mainForm == null){
 					b4p.mainForm = this;
