@@ -58,6 +58,12 @@ namespace Dbasic.EnhancedControls {
 		internal EventHandler Handler(string eventName){
 			return delegate(object sender, EventArgs e){Raise(eventName);};
 		}
+		/// <summary>
+		/// selectionchanged hands its sub the list's new index and item as text.
+		/// </summary>
+		internal EventHandler SelectionHandler(){
+			return delegate(object sender, EventArgs e){Raise("selectionchanged", ((ListControl)sender).SelectedIndex.ToString(b4p.cul), ((ListControl)sender).Text);};
+		}
 		internal void Raise(string eventName, params string[] args){
 			if(subs.Contains(eventName)){
 				b4p.CEnhancedObject.RunSub((string)subs[eventName], args);
@@ -225,15 +231,12 @@ namespace Dbasic.EnhancedControls {
 			events.AddRunTimeEvent(eventName, subName);
 		}
 	}
-	/// <summary>
-	/// selectionchanged hands its sub the new index and item as text.
-	/// </summary>
 	public class CEnhancedListBox : ListBox, IEnhancedControl {
 		private CEvents events;
 		public string name = "";
 		public CEnhancedListBox(b4p b4p){
 			events = new CEvents(b4p);
-			SelectedIndexChanged += delegate(object sender, EventArgs e){events.Raise("selectionchanged", SelectedIndex.ToString(b4p.cul), Convert.ToString(SelectedItem, b4p.cul));};
+			SelectedIndexChanged += events.SelectionHandler();
 		}
 		public void AddEvents(){
 			events.AddRunTimeEvent("selectionchanged", name + "_selectionchanged");
@@ -243,7 +246,7 @@ namespace Dbasic.EnhancedControls {
 		}
 	}
 	/// <summary>
-	/// A drop-down list; selectionchanged hands its sub the new index and item as text.
+	/// A drop-down list.
 	/// </summary>
 	public class CEnhancedCombo : ComboBox, IEnhancedControl {
 		private CEvents events;
@@ -251,7 +254,7 @@ namespace Dbasic.EnhancedControls {
 		public CEnhancedCombo(b4p b4p){
 			events = new CEvents(b4p);
 			DropDownStyle = ComboBoxStyle.DropDownList;
-			SelectedIndexChanged += delegate(object sender, EventArgs e){events.Raise("selectionchanged", SelectedIndex.ToString(b4p.cul), Convert.ToString(SelectedItem, b4p.cul));};
+			SelectedIndexChanged += events.SelectionHandler();
 		}
 		public void AddEvents(){
 			events.AddRunTimeEvent("selectionchanged", name + "_selectionchanged");
