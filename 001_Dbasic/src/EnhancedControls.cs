@@ -178,11 +178,13 @@ namespace Dbasic.EnhancedControls {
 				}else if(imageMode == "cCenterImage"){
 					place.Offset((Width - bitmap.Width) / 2, (Height - bitmap.Height) / 2);
 				}
-				using(Bitmap image = new Bitmap(bitmap)){
-					if(Transparent){
+				if(Transparent){
+					using(Bitmap image = new Bitmap(bitmap)){
 						image.MakeTransparent(b4p.transColor);
+						e.Graphics.DrawImage(image, place);
 					}
-					e.Graphics.DrawImage(image, place);
+				}else{
+					e.Graphics.DrawImage(bitmap, place);
 				}
 			}
 			TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText);
