@@ -67,8 +67,7 @@ public class ProgramTests
     {
         using (Tsky t = new Tsky("myshows/a.swf"))
         {
-            t.Menu("mnuopen");
-            Tsky.Wait(() => t.Do(() => t.C<Form>("frmfileopen").Visible));
+            t.Click("mnuopen");
             t.Do(() => t.C<Form>("frmfileopen").Close());
             Assert.True(t.Do(() => t.C<Button>("buttfileload").Visible));
             t.Do(() => { t.C<ComboBox>("cmbmonth").SelectedIndex = 2; });
@@ -148,15 +147,12 @@ public class ProgramTests
         using (Tsky t = new Tsky())
         {
             Pick(t, 5, "2005");
-            t.Begin(() => t.C<Button>("buttstart").PerformClick());
-            Assert.Equal("The first available show is of July 2005", t.Answer("OK"));
+            Assert.Equal(new[] { "The first available show is of July 2005" }, t.Click("buttstart", "OK"));
             Pick(t, 6, "2005");
-            t.Begin(() => t.C<Button>("buttstart").PerformClick());
-            Assert.Equal("Show not found or not yet available.", t.Answer("OK"));
+            Assert.Equal(new[] { "Show not found or not yet available." }, t.Click("buttstart", "OK"));
             t.Click("buttonoffline");
             Pick(t, 5, "2005");
-            t.Begin(() => t.C<Button>("buttfull").PerformClick());
-            Assert.Equal("The first available show is of July 2005", t.Answer("OK"));
+            Assert.Equal(new[] { "The first available show is of July 2005" }, t.Click("buttfull", "OK"));
             Assert.True(On(t, "buttstart"));
             Assert.False(File.Exists(Path.Combine(Tsky.Dir, "index.htm")));
         }
@@ -208,15 +204,14 @@ public class ProgramTests
         using (Tsky t = new Tsky("myshows/b.swf", "myshows/C.swf", "myshows/a.swf", "myshows/notes.txt"))
         {
             Form list = t.C<Form>("frmfileopen");
-            t.Menu("mnuopen");
-            Tsky.Wait(() => t.Do(() => list.Visible));
+            t.Click("mnuopen");
+            Assert.True(t.Do(() => list.Visible));
             Assert.Equal(new[] { "a.swf", "b.swf", "C.swf" }, t.Do(() => t.C<ListBox>("lstfiles").Items.Cast<string>().ToArray()));
             Assert.Equal(0, t.Do(() => t.C<ListBox>("lstfiles").SelectedIndex));
             t.Do(() => { t.C<ListBox>("lstfiles").SelectedIndex = 1; list.Close(); });
             WaitBanner(t, "myshows\\b.swf (offline)");
             Assert.True(t.Do(() => t.C<Button>("buttfileload").Visible));
-            t.Menu("mnuopen");
-            Tsky.Wait(() => t.Do(() => list.Visible));
+            t.Click("mnuopen");
             t.Do(() => { t.C<ListBox>("lstfiles").SelectedIndex = -1; list.Close(); });
             Assert.False(t.Do(() => list.Visible));
             WaitBanner(t, "myshows\\b.swf (offline)");
@@ -228,13 +223,10 @@ public class ProgramTests
     {
         using (Tsky t = new Tsky("myshows/a.swf"))
         {
-            t.Begin(() => t.C<Button>("buttstatus").PerformClick());
-            Assert.Equal("Orange when playback is stopped, green when playing.", t.Answer("OK"));
-            t.Menu("mnuopen");
-            Tsky.Wait(() => t.Do(() => t.C<Form>("frmfileopen").Visible));
+            Assert.Equal(new[] { "Orange when playback is stopped, green when playing." }, t.Click("buttstatus", "OK"));
+            t.Click("mnuopen");
             t.Do(() => t.C<Form>("frmfileopen").Close());
-            t.Begin(() => t.C<Button>("buttfileload").PerformClick());
-            Assert.Equal("When visible, a local flash show is selected.", t.Answer("OK"));
+            Assert.Equal(new[] { "When visible, a local flash show is selected." }, t.Click("buttfileload", "OK"));
         }
     }
 
@@ -244,8 +236,8 @@ public class ProgramTests
         using (Tsky t = new Tsky())
         {
             Form about = t.C<Form>("frmabout");
-            t.Menu("mnuabout");
-            Tsky.Wait(() => t.Do(() => about.Visible));
+            t.Click("mnuabout");
+            Assert.True(t.Do(() => about.Visible));
             string text = t.Do(() => t.C<Label>("lababout").Text);
             Assert.StartsWith("Tonight's Sky for the Desktop\r\n", text);
             Assert.Contains(".NET Ver " + Environment.Version + "\r\n", text);
@@ -253,8 +245,8 @@ public class ProgramTests
             Assert.Equal(Color.FromArgb(64, 0, 0), t.Do(() => ((Bitmap)about.BackgroundImage).GetPixel(45, 31)));
             t.Do(() => about.Close());
             Assert.False(t.Do(() => about.Visible || about.IsDisposed));
-            t.Menu("mnuabout");
-            Tsky.Wait(() => t.Do(() => about.Visible));
+            t.Click("mnuabout");
+            Assert.True(t.Do(() => about.Visible));
         }
     }
 
@@ -263,16 +255,12 @@ public class ProgramTests
     {
         using (Tsky t = new Tsky())
         {
-            t.Menu("mnuregister");
-            t.AnswerPrompt("not the key");
-            Assert.Equal("Wrong registration key!", t.Answer("OK"));
-            Tsky.Wait(() => Ticking(t, "timerreg"));
+            Assert.Equal(new[] { "Wrong registration key!" }, t.Click("mnuregister", "not the key", "OK"));
+            Assert.True(Ticking(t, "timerreg"));
             Assert.Equal(60000, t.Do(() => t.C<Timer>("timerreg").Interval));
-            t.Menu("mnuregister");
-            Tsky.Wait(() => !Ticking(t, "timerreg"));
-            t.AnswerPrompt(null);
-            Tsky.Wait(() => Ticking(t, "timerreg"));
-            Assert.False(t.OpenBox);
+            t.Do(() => { t.C<Timer>("timerreg").Enabled = false; });
+            Assert.Empty(t.Click("mnuregister", "Cancel"));
+            Assert.True(Ticking(t, "timerreg"));
             Assert.True(t.Do(() => t.C<MenuItem>("mnuregister").Enabled));
             t.Do(() => { t.C<Timer>("timerreg").Interval = 100; });
             Assert.StartsWith("Please register Tonight's Sky.", t.Answer("OK"));
@@ -297,12 +285,10 @@ public class ProgramTests
     {
         using (Tsky t = new Tsky())
         {
-            t.Menu("mnuexit");
-            Assert.Equal("Sure to close Tonight's Sky?", t.Answer("No"));
+            Assert.Equal(new[] { "Sure to close Tonight's Sky?" }, t.Click("mnuexit", "No"));
             Assert.True(t.Do(() => t.P.mainForm.Visible));
             Form about = t.C<Form>("frmabout");
-            t.Menu("mnuexit");
-            t.Answer("Yes");
+            t.Click("mnuexit", "Yes");
             Tsky.Wait(() => t.Ended);
             using (RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\ZalroVia\\Tsky"))
                 Assert.Equal(Tsky.Dir + "\\tsky.exe", key.GetValue("Path"));
@@ -319,11 +305,11 @@ public class ProgramTests
         {
             MenuItem backlight = t.C<MenuItem>("mnubacklight");
             Assert.True(t.Do(() => backlight.Checked));
-            t.Do(() => backlight.PerformClick());
+            t.Click("mnubacklight");
             Assert.False(t.Do(() => backlight.Checked));
-            t.Do(() => backlight.PerformClick());
+            t.Click("mnubacklight");
             Assert.True(t.Do(() => backlight.Checked));
-            t.Do(() => t.C<MenuItem>("mnuminimize").PerformClick());
+            t.Click("mnuminimize");
             Tsky.Wait(() => t.Do(() => t.P.mainForm.WindowState) == FormWindowState.Minimized);
         }
     }
@@ -333,7 +319,8 @@ public class ProgramTests
     {
         using (Tsky t = new Tsky())
         {
-            t.Do(() => t.C<MenuItem>("mnuminimize").PerformClick());
+            t.Click("mnuminimize");
+            Tsky.Wait(() => t.Do(() => t.P.mainForm.WindowState) == FormWindowState.Minimized);
             object icon = new object();
             t.Do(() =>
             {
@@ -351,14 +338,13 @@ public class ProgramTests
         using (Tsky t = new Tsky())
         {
             Directory.Delete(Path.Combine(Tsky.Dir, "myshows"));
-            t.Menu("mnuopen");
+            t.Begin(() => t.C<MenuItem>("mnuopen").PerformClick());
             Tsky.Wait(() => t.OpenBox);
             Assert.False(Ticking(t, "timerbanner"));
             Assert.StartsWith("An error occurred on sub __main_mnuopen_click.", t.Answer("Yes"));
             Tsky.Wait(() => Ticking(t, "timerbanner"));
             Assert.False(Ticking(t, "timerreg"));
-            t.Menu("mnuopen");
-            t.Answer("No");
+            t.Click("mnuopen", "No");
             Tsky.Wait(() => t.Ended);
             Assert.True(t.P.quitFlag);
             Assert.Empty(t.P.htControls);

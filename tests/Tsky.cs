@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -38,7 +39,7 @@ sealed class Tsky : IDisposable
         // The instance is made first so that the test holds it while its constructor runs the
         // message loop.
         P = (b4p)FormatterServices.GetUninitializedObject(typeof(b4p));
-        ui = new Thread(() => { try { typeof(b4p).GetConstructor(new[] { typeof(string[]) }).Invoke(P, new object[] { new string[0] }); } catch (Exception e) { File.WriteAllText("/tmp/dbg.txt", e.ToString()); } });
+        ui = new Thread(() => typeof(b4p).GetConstructor(new[] { typeof(string[]) }).Invoke(P, new object[] { new string[0] }));
         ui.IsBackground = true;
         ui.Start();
         Wait(() => P.mainForm != null && P.mainForm.IsHandleCreated && P.mainForm.Visible);
@@ -50,12 +51,45 @@ sealed class Tsky : IDisposable
 
     public void Do(Action a) { P.mainForm.Invoke(a); }
 
-    // For what opens a modal box: the test goes on while it is up.
+    // For what opens a modal box that the test answers while it is up.
     public void Begin(Action a) { P.mainForm.BeginInvoke(a); }
 
-    public void Click(string name) { Do(() => ((Button)P.htControls["__main_" + name]).PerformClick()); }
+    // Clicks a button or menu item, and answers the message boxes and the key prompt that come
+    // up, in turn, from a timer on the UI thread: a message box with the button named, the prompt
+    // with the text (or "Cancel"); one more than answered gets its last button, so that no test
+    // hangs. Returns when the click's sub is done, with the message boxes' texts.
+    public string[] Click(string name, params string[] answers)
+    {
+        List<string> texts = new List<string>();
+        List<Form> answered = new List<Form>();
+        Do(() =>
+        {
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
+            {
+                timer.Interval = 50;
+                timer.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && !answered.Contains(f) && (f.GetType().Name == "MessageBoxForm" || f.Text == "Registration"));
+                    if (box == null) return;
+                    string button = answered.Count < answers.Length ? answers[answered.Count] : box.Controls.OfType<Button>().Last().Text;
+                    answered.Add(box);
+                    if (box.GetType().Name == "MessageBoxForm") texts.Add(Text(box));
+                    else if (button != "Cancel")
+                    {
+                        box.Controls.OfType<TextBox>().First().Text = button;
+                        button = "OK";
+                    }
+                    box.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
+                };
+                timer.Start();
+                object c = P.htControls["__main_" + name];
+                if (c is MenuItem) ((MenuItem)c).PerformClick(); else ((Button)c).PerformClick();
+            }
+        });
+        return texts.ToArray();
+    }
 
-    public void Menu(string name) { Begin(() => ((MenuItem)P.htControls["__main_" + name]).PerformClick()); }
+    static string Text(Form box) { return (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box); }
 
     public bool Ended { get { return !ui.IsAlive; } }
 
@@ -65,33 +99,17 @@ sealed class Tsky : IDisposable
         Assert.True(done(), "timed out");
     }
 
-    Form Box(Func<Form, bool> which)
-    {
-        Form box = null;
-        Wait(() => (box = Do(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && which(f)))) != null);
-        return box;
-    }
-
-    // Waits for a message box, presses one of its buttons, and gives its text.
+    // Waits for a message box that came up by itself, presses one of its buttons, and gives its
+    // text.
     public string Answer(string button)
     {
-        Form box = Box(f => f.GetType().Name == "MessageBoxForm");
+        Form box = null;
+        Wait(() => (box = Do(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm"))) != null);
         return Do(() =>
         {
-            string text = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+            string text = Text(box);
             box.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
             return text;
-        });
-    }
-
-    // Waits for the key prompt and answers it: a text and OK, or null for Cancel.
-    public void AnswerPrompt(string text)
-    {
-        Form prompt = Box(f => f.Text == "Registration");
-        Do(() =>
-        {
-            if (text != null) prompt.Controls.OfType<TextBox>().First().Text = text;
-            prompt.Controls.OfType<Button>().First(b => b.Text == (text == null ? "Cancel" : "OK")).PerformClick();
         });
     }
 
