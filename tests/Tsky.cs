@@ -69,11 +69,11 @@ sealed class Tsky : IDisposable
                 timer.Interval = 50;
                 timer.Tick += delegate
                 {
-                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && !answered.Contains(f) && (f.GetType().Name == "MessageBoxForm" || f.Text == "Registration"));
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && !answered.Contains(f) && (IsBox(f) || f.Text == "Registration"));
                     if (box == null) return;
                     string button = answered.Count < answers.Length ? answers[answered.Count] : box.Controls.OfType<Button>().Last().Text;
                     answered.Add(box);
-                    if (box.GetType().Name == "MessageBoxForm") texts.Add(Text(box));
+                    if (IsBox(box)) texts.Add(Text(box));
                     else if (button != "Cancel")
                     {
                         box.Controls.OfType<TextBox>().First().Text = button;
@@ -88,6 +88,9 @@ sealed class Tsky : IDisposable
         });
         return texts.ToArray();
     }
+
+    // Under Mono a message box is a form of this class.
+    static bool IsBox(Form f) { return f.GetType().Name == "MessageBoxForm"; }
 
     static string Text(Form box) { return (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box); }
 
@@ -104,7 +107,7 @@ sealed class Tsky : IDisposable
     public string Answer(string button)
     {
         Form box = null;
-        Wait(() => (box = Do(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm"))) != null);
+        Wait(() => (box = Do(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && IsBox(f)))) != null);
         return Do(() =>
         {
             string text = Text(box);
@@ -113,7 +116,7 @@ sealed class Tsky : IDisposable
         });
     }
 
-    public bool OpenBox { get { return Do(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm")); } }
+    public bool OpenBox { get { return Do(() => Application.OpenForms.Cast<Form>().Any(IsBox)); } }
 
     public static long LogMark { get { return File.Exists(Log) ? new FileInfo(Log).Length : 0; } }
 
