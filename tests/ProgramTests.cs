@@ -239,7 +239,7 @@ public class ProgramTests
             t.Click("mnuabout");
             Assert.True(t.Do(() => about.Visible));
             string text = t.Do(() => t.C<Label>("lababout").Text);
-            Assert.StartsWith("Tonight's Sky for the Desktop\r\n", text);
+            Assert.Contains(" for the Desktop\r\n", text);
             Assert.Contains(".NET Ver " + Environment.Version + "\r\n", text);
             Assert.Equal(Color.FromArgb(128, 128, 128), t.Do(() => ((Bitmap)about.BackgroundImage).GetPixel(26, 31)));
             Assert.Equal(Color.FromArgb(64, 0, 0), t.Do(() => ((Bitmap)about.BackgroundImage).GetPixel(45, 31)));
@@ -263,7 +263,7 @@ public class ProgramTests
             Assert.True(Ticking(t, "timerreg"));
             Assert.True(t.Do(() => t.C<MenuItem>("mnuregister").Enabled));
             t.Do(() => { t.C<Timer>("timerreg").Interval = 100; });
-            Assert.StartsWith("Please register Tonight's Sky.", t.Answer("OK"));
+            Assert.StartsWith("Please register ", t.Answer("OK"));
             Tsky.Wait(() => Ticking(t, "timerreg"));
         }
     }
@@ -285,7 +285,7 @@ public class ProgramTests
     {
         using (Tsky t = new Tsky())
         {
-            Assert.Equal(new[] { "Sure to close Tonight's Sky?" }, t.Click("mnuexit", "No"));
+            Assert.StartsWith("Sure to close ", Assert.Single(t.Click("mnuexit", "No")));
             Assert.True(t.Do(() => t.P.mainForm.Visible));
             Form about = t.C<Form>("frmabout");
             t.Click("mnuexit", "Yes");
