@@ -48,6 +48,18 @@ public class ProgramTests
             string first = Banner(t);
             WaitBanner(t, "shows\\tonights_sky_" + Month + "_" + Now.Year + ".swf");
             Tsky.Wait(() => Banner(t) != first);
+            // As many ticks as the banner has characters bring it round to where it was.
+            string[] round = t.Do(() =>
+            {
+                t.C<Timer>("timerbanner").Stop();
+                t.C<Button>("cmdthis").PerformClick();
+                Delegate tick = (Delegate)t.P.htSubs["__main_timerbanner_tick"];
+                tick.DynamicInvoke();
+                string before = t.C<Label>("labban").Text;
+                for (int i = 0; i < before.Length; i++) tick.DynamicInvoke();
+                return new[] { before, t.C<Label>("labban").Text };
+            });
+            Assert.Equal(round[0], round[1]);
             Assert.True(Directory.Exists(Path.Combine(Tsky.Dir, "myshows")));
         }
     }

@@ -804,10 +804,10 @@ try{
 		}
 		string __main_timerbanner_tick(){
 			try{
-				// Runs every 200 ms while the banner timer is on. It rebuilds the banner from its
-				// own pieces, so the text keeps its length and scrolls. The ten spaces of padding
+				// Runs every 200 ms while the banner timer is on. It moves the first character to
+				// the end, so the text keeps its length and scrolls. The ten spaces of padding
 				// on each side space the repeats apart.
-				var__main_banner = Other.SubString(var__main_banner,1,(int)((var__main_banner.Length - 1))) + Other.SubString(var__main_banner,1,1);
+				var__main_banner = Other.SubString(var__main_banner,1,(int)((var__main_banner.Length - 1))) + Other.SubString(var__main_banner,0,1);
 				__main_labban.Text = var__main_banner;
 				return "";
 			}catch(System.Exception ex){
