@@ -273,6 +273,7 @@ initialize();
 				__main_frmhtml.close();
 				__main_buttstop.Enabled = bool.Parse(false.ToString().ToLower(cul));
 				__main_buttstart.Enabled = bool.Parse(true.ToString().ToLower(cul));
+				__main_buttonoffline.Enabled = bool.Parse(true.ToString().ToLower(cul));
 				__main_timerbanner.Enabled = bool.Parse(true.ToString().ToLower(cul));
 				__main_buttstatus.MyBitmap = Other.GetBitmapFromString("led-y.gif");
 				return "";
@@ -731,7 +732,7 @@ initialize();
 				__main_buttstop.Enabled = bool.Parse(true.ToString().ToLower(cul));
 				__main_buttstart.Enabled = bool.Parse(false.ToString().ToLower(cul));
 				// The online/offline toggle is locked during playback, so the file name can't
-				// change under a running show. Stop unlocks it again.
+				// change under a running show. Stop, or closing full screen, unlocks it again.
 				__main_buttonoffline.Enabled = bool.Parse(false.ToString().ToLower(cul));
 				System.Windows.Forms.Cursor.Current = bool.Parse(false.ToString().ToLower(cul)) ? System.Windows.Forms.Cursors.WaitCursor : System.Windows.Forms.Cursors.Default;
 				return "";
@@ -775,9 +776,11 @@ try{
 				// The still image stays over the small view while playing full screen, because
 				// that view was cleared just above.
 				__main_imgscreen.Visible = bool.Parse(true.ToString().ToLower(cul));
+				if(__main_flib != null){
+					CEnhancedObject.htShemotAzamim.Remove(__main_flib);}
 				htControls.Remove("__main_flib");
 				// A fresh FormLib is created for each full-screen play, after any old one is
-				// removed by name from htControls.
+				// removed from htShemotAzamim and by name from htControls.
 				__main_flib = new FormLib.FormLib((Form)(object)CEnhancedObject.GetControlStringOrRef("main","frmHTML"),this);
 				htControls.Add("__main_flib",__main_flib);
 				if(!(CEnhancedObject.htShemotAzamim.Contains(__main_flib))){
