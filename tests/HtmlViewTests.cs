@@ -83,7 +83,7 @@ public class HtmlViewTests
         {
             Assert.Equal("a+b%26c%3d%c3%a9", view.EncodeURL("a b&c=é"));
             Assert.Equal("a b&c=é", view.DecodeURL("a+b%26c%3d%c3%a9"));
-            Assert.Equal("h\0i\0", view.EncodeUTF8("hi"));
+            Assert.Equal("h\u00c3\u00a9", view.EncodeUTF8("h\u00e9"));
         }
     }
 

@@ -209,7 +209,9 @@ namespace ELNERIA.Html
         }
         public string EncodeUTF8(string UniString)
         {
-            return (System.Text.Encoding.UTF8.GetString(System.Text.Encoding.Unicode.GetBytes(UniString), 0, System.Text.Encoding.Unicode.GetBytes(UniString).GetLength(0)));
+            // The UTF-8 bytes of the text, one character a byte (code page 28591 maps each byte to
+            // the character of that number).
+            return (System.Text.Encoding.GetEncoding(28591).GetString(System.Text.Encoding.UTF8.GetBytes(UniString), 0, System.Text.Encoding.UTF8.GetBytes(UniString).GetLength(0)));
         }
         public string EncodeURL(string url)
         {
