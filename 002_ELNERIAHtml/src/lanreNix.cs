@@ -211,7 +211,7 @@ namespace ELNERIA.Html
         {
             // The UTF-8 bytes of the text, one character a byte (code page 28591 maps each byte to
             // the character of that number).
-            return (System.Text.Encoding.GetEncoding(28591).GetString(System.Text.Encoding.UTF8.GetBytes(UniString), 0, System.Text.Encoding.UTF8.GetBytes(UniString).GetLength(0)));
+            return (System.Text.Encoding.GetEncoding(28591).GetString(System.Text.Encoding.UTF8.GetBytes(UniString)));
         }
         public string EncodeURL(string url)
         {
