@@ -215,12 +215,12 @@ namespace ELNERIA.Html
         }
         public string EncodeURL(string url)
         {
-            return (SynqIt.HttpUtility.UrlEncode(url));
+            return (System.Web.HttpUtility.UrlEncode(url));
 
         }
         public string DecodeURL(string url)
         {
-            return (SynqIt.HttpUtility.UrlDecode(url));
+            return (System.Web.HttpUtility.UrlDecode(url));
         }
 
         public void AddText(string txt) 
