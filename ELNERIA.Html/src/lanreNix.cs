@@ -89,7 +89,7 @@ namespace ELNERIA.Html
         static HtmlView()
         {
             // Runs once per process before the first instance is created. It registers the window
-            // class that line 108 creates by name.
+            // class that the constructor creates by name.
             InitHTMLControl(0);
         }
 
@@ -100,8 +100,8 @@ namespace ELNERIA.Html
             
             ctrl = new Control();
             // Setting Capture makes the control's native window the capture window, so GetCapture
-            // returns its handle. _myHwnd must be filled before line 107, because the HtmlViewMsg
-            // constructor parents itself to this handle.
+            // returns its handle. _myHwnd must be filled before the message window is made,
+            // because the HtmlViewMsg constructor parents itself to this handle.
             ctrl.Capture = true;
             _myHwnd = GetCapture();
             // Capture is released right away so the control does not keep taking pointer input.
@@ -159,7 +159,7 @@ namespace ELNERIA.Html
             get
             {
                 // The size comes back as the SendMessage return value.
-                return SendMessage(_hwnd, (uint)DTM_LAYOUTWIDTH, 0, 0);
+                return SendMessage(_hwnd, DTM_LAYOUTWIDTH, 0, 0);
             }
         }
         public int LayoutHeight
@@ -167,7 +167,7 @@ namespace ELNERIA.Html
             get
             {
                 // The size comes back as the SendMessage return value.
-                return SendMessage(_hwnd, (uint)DTM_LAYOUTHEIGHT, 0, 0);
+                return SendMessage(_hwnd, DTM_LAYOUTHEIGHT, 0, 0);
             }
         }
         public bool EnableContextMenu
@@ -175,7 +175,7 @@ namespace ELNERIA.Html
             set
             {
                 // The flag goes in lParam as 1 or 0, and wParam is unused.
-                SendMessage(_hwnd, (uint)DTM_ENABLECONTEXTMENU, 0, (uint)(value == true ? 1 : 0));
+                SendMessage(_hwnd, DTM_ENABLECONTEXTMENU, 0, (uint)(value == true ? 1 : 0));
             }
         }
 
@@ -184,7 +184,7 @@ namespace ELNERIA.Html
             set
             {
                 // The flag goes in lParam as 1 or 0, and wParam is unused.
-                SendMessage(_hwnd, (uint)DTM_ENABLESHRINK, 0, (uint)(value == true ? 1 : 0));
+                SendMessage(_hwnd, DTM_ENABLESHRINK, 0, (uint)(value == true ? 1 : 0));
             }
         }
         public int ZoomLevel
@@ -204,7 +204,7 @@ namespace ELNERIA.Html
                     {
                         zoomlevel = 4;
                     }
-                SendMessage(_hwnd, (uint)DTM_ZOOMLEVEL, 0, (uint)zoomlevel);
+                SendMessage(_hwnd, DTM_ZOOMLEVEL, 0, (uint)zoomlevel);
             }
         }
         public string EncodeUTF8(string UniString)
@@ -227,17 +227,17 @@ namespace ELNERIA.Html
         {
             // The wide-character message takes the string itself as lParam. The string is
             // marshalled as Unicode.
-            SendMessage(_hwnd, (uint)DTM_ADDTEXTW, 0, txt);
+            SendMessage(_hwnd, DTM_ADDTEXTW, 0, txt);
         }
 
         public void Clear() 
         {
-            SendMessage(_hwnd, (uint)DTM_CLEAR, 0, 0);
+            SendMessage(_hwnd, DTM_CLEAR, 0, 0);
         }
 
         public void EndOfSource()
         {
-            SendMessage(_hwnd, (uint)DTM_ENDOFSOURCE, 0, 0);
+            SendMessage(_hwnd, DTM_ENDOFSOURCE, 0, 0);
         }
 
         public void Navigate(string url) 
@@ -287,7 +287,7 @@ namespace ELNERIA.Html
             return 0;
         }
 
-        // Virutal functions, for derived classes.  These are virutal functions so that
+        // Virtual functions, for derived classes.  These are virtual functions so that
         // derived classes of this display control can perform their own processing without
         // having knowledge of individual messages.
         protected virtual void _OnBeforeNavigate(string url)
@@ -379,7 +379,7 @@ namespace ELNERIA.Html
                         // For WM_SIZE, lParam packs the new client width in the low 16 bits and
                         // the height in the high 16 bits. For example, 0x00F000A0 gives a width of
                         // 160 and a height of 240.
-                        int val = ((IntPtr)m.LParam).ToInt32();
+                        int val = m.LParam.ToInt32();
                         // The display child is stretched to fill the whole message window. Only
                         // its size changes, because SWP_NOZORDER keeps its z-order.
                         HtmlView.SetWindowPos(_child, IntPtr.Zero, 0, 0, val & 0xffff, (val >> 16) & 0xffff, SWP_NOZORDER);
@@ -387,8 +387,7 @@ namespace ELNERIA.Html
                     case WM_NOTIFY:
                         // The value returned by OnNotifyMessage becomes the result of the
                         // WM_NOTIFY message.
-                        int dvm = _ctrl.OnNotifyMessage(ref m);
-                        m.Result = new IntPtr(dvm);
+                        m.Result = new IntPtr(_ctrl.OnNotifyMessage(ref m));
                         break;
                 }
               
