@@ -271,10 +271,10 @@ initialize();
 					Other.Shell("ppcorient\\prtr0.exe","");
 				}
 				__main_frmhtml.close();
-				__main_buttstop.Enabled = bool.Parse(false.ToString().ToLower(cul));
-				__main_buttstart.Enabled = bool.Parse(true.ToString().ToLower(cul));
-				__main_buttonoffline.Enabled = bool.Parse(true.ToString().ToLower(cul));
-				__main_timerbanner.Enabled = bool.Parse(true.ToString().ToLower(cul));
+				__main_buttstop.Enabled = false;
+				__main_buttstart.Enabled = true;
+				__main_buttonoffline.Enabled = true;
+				__main_timerbanner.Enabled = true;
 				__main_buttstatus.MyBitmap = Other.GetBitmapFromString("led-y.gif");
 				return "";
 			}catch(System.Exception ex){
@@ -284,14 +284,14 @@ initialize();
 		}
 		string __main_cmdthis_click(){
 			try{
-				__main_buttfileload.Visible = bool.Parse(false.ToString().ToLower(cul));
+				__main_buttfileload.Visible = false;
 				// The year index assumes the year combo starts at 2005 and rises by one per entry.
 				// For example, 2007 gives index 2, which matches how app start fills the combo.
-				__main_cmbmonth.SelectedIndex = (int)(new System.DateTime((long)(System.DateTime.Now.Ticks)).Month - 1);
+				__main_cmbmonth.SelectedIndex = System.DateTime.Now.Month - 1;
 				// Setting SelectedIndex can raise the selection-changed handlers, which rebuild
 				// the file name again. Calling composefilename directly below keeps the result
 				// correct even when they don't fire.
-				__main_cmbyear.SelectedIndex = (int)(new System.DateTime((long)(System.DateTime.Now.Ticks)).Year - 2005);
+				__main_cmbyear.SelectedIndex = System.DateTime.Now.Year - 2005;
 				__main_composefilename();
 				return "";}catch(System.Exception ex){ShowError(ex,"__main_cmdthis_click");return "";}}
 		string __main_registration(){
@@ -327,7 +327,7 @@ initialize();
 		}
 		string __main_buttfileload_click(){
 			try{
-				((int)System.Windows.Forms.MessageBox.Show((string)("When visible, a local flash show is selected."),(string)(" Function"),(global::System.Windows.Forms.MessageBoxButtons)(System.Windows.Forms.MessageBoxButtons.OK),(global::System.Windows.Forms.MessageBoxIcon)(System.Windows.Forms.MessageBoxIcon.Asterisk),(global::System.Windows.Forms.MessageBoxDefaultButton)(System.Windows.Forms.MessageBoxDefaultButton.Button1))).ToString(cul);
+				MessageBox.Show("When visible, a local flash show is selected."," Function",MessageBoxButtons.OK,MessageBoxIcon.Asterisk,MessageBoxDefaultButton.Button1);
 				return "";
 			}catch(System.Exception ex){
 				ShowError(ex,"__main_buttfileload_click");
@@ -342,10 +342,10 @@ initialize();
 				var__main_backlight = (!(var__main_backlight.ToLower(cul) == true.ToString().ToLower(cul))).ToString().ToLower(cul);
 				if(var__main_backlight.ToLower(cul) == true.ToString().ToLower(cul)){
 					__main_hard.BackLightOn();
-					__main_mnubacklight.Checked = bool.Parse(true.ToString().ToLower(cul));
+					__main_mnubacklight.Checked = true;
 				}else{
 					__main_hard.BackLightNormal();
-					__main_mnubacklight.Checked = bool.Parse(false.ToString().ToLower(cul));
+					__main_mnubacklight.Checked = false;
 				}
 				return "";
 			}catch(System.Exception ex){
@@ -365,7 +365,7 @@ initialize();
 				// Setting the L marker visible shows that a local file is the current choice.
 				var__main_swfmovie = "myshows\\" + __main_lstfiles.Items[(int)(var__main_index == "" ? 0 : double.Parse(var__main_index,cul))].ToString();
 				var__main_banner = "          " + var__main_swfmovie + " (offline)          ";
-				__main_buttfileload.Visible = bool.Parse(true.ToString().ToLower(cul));
+				__main_buttfileload.Visible = true;
 				return "";
 			}catch(System.Exception ex){
 				ShowError(ex,"__main_frmfileopen_close");
@@ -376,7 +376,7 @@ initialize();
 			try{
 				// Any change of month or year drops the local pick. It hides the L marker, and
 				// composefilename overwrites the movie name.
-				__main_buttfileload.Visible = bool.Parse(false.ToString().ToLower(cul));
+				__main_buttfileload.Visible = false;
 				__main_composefilename();
 				return "";
 			}catch(System.Exception ex){
@@ -463,8 +463,8 @@ initialize();
 					__main_buttonoffline.Text = "offline";
 					// The month and year text come from the combo items. Both combos need a
 					// selection here, or indexing with -1 throws and goes to ShowError.
-					var__main_mm = __main_cmbmonth.Items[(int)__main_cmbmonth.SelectedIndex].ToString();
-					var__main_yy = __main_cmbyear.Items[(int)__main_cmbyear.SelectedIndex].ToString();
+					var__main_mm = __main_cmbmonth.Items[__main_cmbmonth.SelectedIndex].ToString();
+					var__main_yy = __main_cmbyear.Items[__main_cmbyear.SelectedIndex].ToString();
 					// Offline names are tried in order: "tonightsky_" with month and two-digit
 					// year, then "tonights_sky_" with month and full year, then the same with an
 					// underscore before the year. For July 2006 the candidates are
@@ -472,11 +472,11 @@ initialize();
 					// tonights_sky_july_2006.swf. If none exists, the last name is kept, and
 					// checkshowfiles later reports it missing.
 					var__main_swfmovie = "shows\\tonightsky_" + var__main_mm.ToLower(cul) + Other.SubString(var__main_yy,2,2) + ".swf";
-					if(System.IO.File.Exists(System.IO.Path.Combine(b4pdir
-			 ,var__main_swfmovie)).ToString().ToLower(cul) == false.ToString().ToLower(cul)){
+					if(!System.IO.File.Exists(System.IO.Path.Combine(b4pdir
+			 ,var__main_swfmovie))){
 						var__main_swfmovie = "shows\\tonights_sky_" + var__main_mm.ToLower(cul) + var__main_yy.ToLower(cul) + ".swf";}
-					if(System.IO.File.Exists(System.IO.Path.Combine(b4pdir
-			 ,var__main_swfmovie)).ToString().ToLower(cul) == false.ToString().ToLower(cul)){
+					if(!System.IO.File.Exists(System.IO.Path.Combine(b4pdir
+			 ,var__main_swfmovie))){
 						var__main_swfmovie = "shows\\tonights_sky_" + var__main_mm.ToLower(cul) + "_" + var__main_yy.ToLower(cul) + ".swf";}}
 				var__main_banner = "          " + var__main_swfmovie + "          ";
 				return "";
@@ -530,58 +530,58 @@ initialize();
 				// The year list runs from 2005 through the current year, in ascending order. This
 				// order is what cmdthis and the show numbering depend on.
 				var__main_index = "2005";
-				var__main_start = new System.DateTime((long)(System.DateTime.Now.Ticks)).Year;
+				var__main_start = System.DateTime.Now.Year;
 				var__main_step = (var__main_index == "" ? 0 : double.Parse(var__main_index,cul));
 				while((var__main_step <= var__main_start)){
 					__main_cmbyear.Items.Add(var__main_index);
-					var__main_index = ((double)((var__main_step = var__main_step + 1))).ToString(cul);
+					var__main_index = (var__main_step = var__main_step + 1).ToString(cul);
 				}
 				// In December one extra year is offered, so next January can be picked. This adds
 				// one entry beyond the current year, for example 2005 through 2008 when the date
 				// is December 2007.
-				if(new System.DateTime((long)(System.DateTime.Now.Ticks)).Month.ToString(cul) == "12"){
-					__main_cmbyear.Items.Add((new System.DateTime((long)(System.DateTime.Now.Ticks)).Year + 1).ToString(cul));}
+				if(System.DateTime.Now.Month.ToString(cul) == "12"){
+					__main_cmbyear.Items.Add((System.DateTime.Now.Year + 1).ToString(cul));}
 				htControls.Remove("__main_hcf");
 				// Both viewers are created on the named forms, so those forms must already exist.
 				// The full-screen view is 240 by 320, the device screen size.
-				__main_hcf = new ELNERIA.Html.HtmlView((Form)(object)CEnhancedObject.GetControlStringOrRef("main","frmHTML"),0,0,240,320);
+				__main_hcf = new ELNERIA.Html.HtmlView((Form)CEnhancedObject.GetControlStringOrRef("main","frmHTML"),0,0,240,320);
 				htControls.Add("__main_hcf",__main_hcf);
 				if(!(CEnhancedObject.htShemotAzamim.Contains(__main_hcf))){
 					CEnhancedObject.htShemotAzamim.Add(__main_hcf,"__main_hcf");}
-				__main_hcf.EnableShrink = bool.Parse(false.ToString().ToLower(cul));
+				__main_hcf.EnableShrink = false;
 				htControls.Remove("__main_hc");
 				// The small view starts at -20,-20, which hides the page margins above and left of
 				// the form.
-				__main_hc = new ELNERIA.Html.HtmlView((Form)(object)CEnhancedObject.GetControlStringOrRef("main","frmMain"),-20,-20,280,195);
+				__main_hc = new ELNERIA.Html.HtmlView((Form)CEnhancedObject.GetControlStringOrRef("main","frmMain"),-20,-20,280,195);
 				htControls.Add("__main_hc",__main_hc);
 				if(!(CEnhancedObject.htShemotAzamim.Contains(__main_hc))){
 					CEnhancedObject.htShemotAzamim.Add(__main_hc,"__main_hc");}
-				__main_hc.EnableShrink = bool.Parse(false.ToString().ToLower(cul));
+				__main_hc.EnableShrink = false;
 				__main_imgscreen.MyBitmap = Other.GetBitmapFromString("tns240.gif");
 				__main_frmmain.drawImage(__main_frmmain.graphics,Other.GetBitmapFromString("planet240.jpg")
-			 ,(int)0,(int)155,(int)240,(int)304);
+			 ,0,155,240,304);
 				// cmdthis_click must run after the year combo is filled. Otherwise index year-2005
 				// would point past the end of the list.
 				__main_cmdthis_click();
 				// Online starts as "true", and this call flips it. The first screen therefore
 				// comes up offline, with the file name composed for the chosen month.
 				__main_buttonoffline_click();
-				__main_timerbanner.Enabled = bool.Parse(true.ToString().ToLower(cul));
+				__main_timerbanner.Enabled = true;
 				// The myshows folder is created at startup so the open dialog always has a folder
 				// to search. CreateDirectory does nothing if it already exists.
 				System.IO.Directory.CreateDirectory(System.IO.Path.Combine(b4pdir
 			 ,"myshows"));
-				__main_labban.Height = (int)16;
+				__main_labban.Height = 16;
 				__main_frmmain.show();
 				return "";}catch(System.Exception ex){ShowError(ex,"__main_app_start");return "";}}
 		string __main_exitprogram(){
 			string var__main_index = "";
 			try{
-				var__main_index = ((int)System.Windows.Forms.MessageBox.Show((string)("Sure to close Tonight's Sky?"),(string)(" Confirmation"),(global::System.Windows.Forms.MessageBoxButtons)(System.Windows.Forms.MessageBoxButtons.YesNo),(global::System.Windows.Forms.MessageBoxIcon)(System.Windows.Forms.MessageBoxIcon.Question),(global::System.Windows.Forms.MessageBoxDefaultButton)(System.Windows.Forms.MessageBoxDefaultButton.Button1))).ToString(cul);
+				var__main_index = ((int)MessageBox.Show("Sure to close Tonight's Sky?"," Confirmation",MessageBoxButtons.YesNo,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1)).ToString(cul);
 				// "7" is the numeric value of DialogResult.No. Answering No cancels the close and
 				// keeps the program running.
 				if(LCompareEqual(var__main_index,"7")){
-					__main_frmmain.cancelClose = (bool)(true);
+					__main_frmmain.cancelClose = true;
 					return "";}
 				// The program path is written to the registry only on a confirmed exit.
 				__main_registerpath();
@@ -616,12 +616,12 @@ initialize();
 			 + '"'.ToString(cul) + var__main_swf + '"'.ToString(cul) + "width=" + var__main_width + " height=" + var__main_height + " quality="
 			 + '"'.ToString(cul) + "high" + '"'.ToString(cul) + " pluginspage=" + '"'.ToString(cul) + "http://www.macromedia.com/go/getflashplayer"
 			 + '"'.ToString(cul) + " type=" + '"'.ToString(cul) + "application/x-shockwave-flash" + '"'.ToString(cul) + "></embed>\r\n";
-				var__main_index = (string)(var__main_index + "</object>\r\n");
-				var__main_index = (string)(var__main_index + "</body></html>\r\n");
+				var__main_index = var__main_index + "</object>\r\n";
+				var__main_index = var__main_index + "</body></html>\r\n";
 				// index.htm is rewritten on every play, in UTF-8. The "_main_c1" key must be free
 				// here, because Hashtable.Add throws if an earlier write left it registered.
-				htStreams.Add("_main_c1",new CStreamWriter((string)(System.IO.Path.Combine(b4pdir
-			 ,b4pdir + "\\index.htm")),false,(System.Text.Encoding)(System.Text.Encoding.UTF8)));
+				htStreams.Add("_main_c1",new CStreamWriter(System.IO.Path.Combine(b4pdir
+			 ,b4pdir + "\\index.htm"),false,System.Text.Encoding.UTF8));
 				((System.IO.StreamWriter)htStreams["_main_c1"]).WriteLine(var__main_index);
 				// The stream is closed and removed right after the write. This lets the viewer
 				// read the file and lets the next play use the key again.
@@ -633,7 +633,7 @@ initialize();
 				return "";}catch(System.Exception ex){ShowError(ex,"__main_writehtml");return "";}}
 		string __main_cmbmonth_selectionchanged(string var__main_index, string var__main_value){
 			try{
-				__main_buttfileload.Visible = bool.Parse(false.ToString().ToLower(cul));
+				__main_buttfileload.Visible = false;
 				__main_composefilename();
 				return "";
 			}catch(System.Exception ex){
@@ -649,20 +649,20 @@ initialize();
 				}else{
 					var__main_index = "Tonight's Sky for the Desktop\r\n";
 				}
-				var__main_index = (string)(var__main_index + "Ver 0.61 (beta) for QVGA\r\n");
-				var__main_index = (string)(var__main_index + "Provided as-is without liability.\r\n");
-				var__main_index = (string)(var__main_index + "\r\n");
-				var__main_index = (string)(var__main_index + "Alex Sample\r\n");
-				var__main_index = (string)(var__main_index + "contact@tsky.example\r\n");
-				var__main_index = (string)(var__main_index + "www.tsky.example/pocket/\r\n");
-				var__main_index = (string)(var__main_index + "Basic4PPC Ver 6.50\r\n");
-				var__main_index = (string)(var__main_index + "HTMLViewer: K. Author\r\n");
-				var__main_index = (string)((string)(var__main_index + ".NET Ver " + __main_hard.NetVersion) + "\r\n");
-				var__main_index = (string)(var__main_index + "\r\n");
-				var__main_index = (string)(var__main_index + "All shows take place from the vantage of the Northern Hemisphere. Tonight's Sky is a generous service of www.hubblesite.org.\r\n");
-				var__main_index = (string)(var__main_index + "Credit: NASA and STScI");
+				var__main_index = var__main_index + "Ver 0.61 (beta) for QVGA\r\n";
+				var__main_index = var__main_index + "Provided as-is without liability.\r\n";
+				var__main_index = var__main_index + "\r\n";
+				var__main_index = var__main_index + "Alex Sample\r\n";
+				var__main_index = var__main_index + "contact@tsky.example\r\n";
+				var__main_index = var__main_index + "www.tsky.example/pocket/\r\n";
+				var__main_index = var__main_index + "Basic4PPC Ver 6.50\r\n";
+				var__main_index = var__main_index + "HTMLViewer: K. Author\r\n";
+				var__main_index = var__main_index + ".NET Ver " + __main_hard.NetVersion + "\r\n";
+				var__main_index = var__main_index + "\r\n";
+				var__main_index = var__main_index + "All shows take place from the vantage of the Northern Hemisphere. Tonight's Sky is a generous service of www.hubblesite.org.\r\n";
+				var__main_index = var__main_index + "Credit: NASA and STScI";
 				__main_frmabout.drawImage(__main_frmabout.graphics,Other.GetBitmapFromString("tsky.gif")
-			 ,(int)10,(int)15,(int)42,(int)47);
+			 ,10,15,42,47);
 				__main_lababout.Text = var__main_index;
 				__main_frmabout.show();
 				return "";
@@ -673,7 +673,7 @@ initialize();
 		}
 		string __main_buttstatus_click(){
 			try{
-				((int)System.Windows.Forms.MessageBox.Show((string)("Orange when playback is stopped, green when playing."),(string)(" Function"),(global::System.Windows.Forms.MessageBoxButtons)(System.Windows.Forms.MessageBoxButtons.OK),(global::System.Windows.Forms.MessageBoxIcon)(System.Windows.Forms.MessageBoxIcon.Asterisk),(global::System.Windows.Forms.MessageBoxDefaultButton)(System.Windows.Forms.MessageBoxDefaultButton.Button1))).ToString(cul);
+				MessageBox.Show("Orange when playback is stopped, green when playing."," Function",MessageBoxButtons.OK,MessageBoxIcon.Asterisk,MessageBoxDefaultButton.Button1);
 				return "";
 			}catch(System.Exception ex){
 				ShowError(ex,"__main_buttstatus_click");
@@ -685,23 +685,23 @@ initialize();
 			try{
 				// Offline mode checks the local file. Online mode checks only the show number,
 				// since the file lives on the website.
-				if((!(var__main_online.ToLower(cul) == true.ToString().ToLower(cul))).ToString().ToLower(cul).ToLower(cul) == true.ToString().ToLower(cul)){
-					var__main_mm = __main_cmbmonth.Items[(int)__main_cmbmonth.SelectedIndex].ToString();
-					var__main_yy = __main_cmbyear.Items[(int)__main_cmbyear.SelectedIndex].ToString();
+				if(!(var__main_online.ToLower(cul) == true.ToString().ToLower(cul))){
+					var__main_mm = __main_cmbmonth.Items[__main_cmbmonth.SelectedIndex].ToString();
+					var__main_yy = __main_cmbyear.Items[__main_cmbyear.SelectedIndex].ToString();
 					// Index 6 is July, so January to June 2005 are refused before any file lookup.
 					if(LCompareEqual(var__main_yy,"2005") && __main_cmbmonth.SelectedIndex  <  6){
-						((int)System.Windows.Forms.MessageBox.Show((string)("The first available show is of July 2005"),(string)(" Tonight's Sky"),(global::System.Windows.Forms.MessageBoxButtons)(System.Windows.Forms.MessageBoxButtons.OK),(global::System.Windows.Forms.MessageBoxIcon)(System.Windows.Forms.MessageBoxIcon.Asterisk),(global::System.Windows.Forms.MessageBoxDefaultButton)(System.Windows.Forms.MessageBoxDefaultButton.Button1))).ToString(cul);
+						MessageBox.Show("The first available show is of July 2005"," Tonight's Sky",MessageBoxButtons.OK,MessageBoxIcon.Asterisk,MessageBoxDefaultButton.Button1);
 						return "false";}
-					if(System.IO.File.Exists(System.IO.Path.Combine(b4pdir
-			 ,var__main_swfmovie)).ToString().ToLower(cul) == false.ToString().ToLower(cul)){
-						((int)System.Windows.Forms.MessageBox.Show((string)("Show not found or not yet available."),(string)(" Tonight's Sky"),(global::System.Windows.Forms.MessageBoxButtons)(System.Windows.Forms.MessageBoxButtons.OK),(global::System.Windows.Forms.MessageBoxIcon)(System.Windows.Forms.MessageBoxIcon.Asterisk),(global::System.Windows.Forms.MessageBoxDefaultButton)(System.Windows.Forms.MessageBoxDefaultButton.Button1))).ToString(cul);
+					if(!System.IO.File.Exists(System.IO.Path.Combine(b4pdir
+			 ,var__main_swfmovie))){
+						MessageBox.Show("Show not found or not yet available."," Tonight's Sky",MessageBoxButtons.OK,MessageBoxIcon.Asterisk,MessageBoxDefaultButton.Button1);
 						return "false";}
 				}else{
 					// This uses the same numbering as composefilename, so both must change
 					// together. Months before July 2005 give 0 or less and are rejected here.
 					var__main_index = (__main_cmbmonth.SelectedIndex + 12*__main_cmbyear.SelectedIndex - 5).ToString(cul);
 					if((var__main_index == "" ? 0 : double.Parse(var__main_index,cul))  <  1){
-						((int)System.Windows.Forms.MessageBox.Show((string)("The first available show is of July 2005"),(string)(" Tonight's Sky"),(global::System.Windows.Forms.MessageBoxButtons)(System.Windows.Forms.MessageBoxButtons.OK),(global::System.Windows.Forms.MessageBoxIcon)(System.Windows.Forms.MessageBoxIcon.Asterisk),(global::System.Windows.Forms.MessageBoxDefaultButton)(System.Windows.Forms.MessageBoxDefaultButton.Button1))).ToString(cul);
+						MessageBox.Show("The first available show is of July 2005"," Tonight's Sky",MessageBoxButtons.OK,MessageBoxIcon.Asterisk,MessageBoxDefaultButton.Button1);
 						return "false";}
 				}
 				// The green light is set only once every check has passed.
@@ -719,22 +719,22 @@ initialize();
 				if(__main_checkshowfiles().ToLower(cul) == false.ToString().ToLower(cul)){
 					return "";
 				}
-				System.Windows.Forms.Cursor.Current = bool.Parse(true.ToString().ToLower(cul)) ? System.Windows.Forms.Cursors.WaitCursor : System.Windows.Forms.Cursors.Default;
-				__main_timerbanner.Enabled = bool.Parse(false.ToString().ToLower(cul));
-				__main_labban.Text = (string)(" " + var__main_swfmovie);
+				System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
+				__main_timerbanner.Enabled = false;
+				__main_labban.Text = " " + var__main_swfmovie;
 				__main_hard.GCCollect();
 				__main_generatehtml();
 				__main_hc.Clear();
 				// The page is always loaded from index.htm in the program folder. generatehtml
 				// must run first so the file holds the current movie.
-				__main_hc.Navigate((string)("file://" + b4pdir + "/index.htm"));
-				__main_imgscreen.Visible = bool.Parse(false.ToString().ToLower(cul));
-				__main_buttstop.Enabled = bool.Parse(true.ToString().ToLower(cul));
-				__main_buttstart.Enabled = bool.Parse(false.ToString().ToLower(cul));
+				__main_hc.Navigate("file://" + b4pdir + "/index.htm");
+				__main_imgscreen.Visible = false;
+				__main_buttstop.Enabled = true;
+				__main_buttstart.Enabled = false;
 				// The online/offline toggle is locked during playback, so the file name can't
 				// change under a running show. Stop, or closing full screen, unlocks it again.
-				__main_buttonoffline.Enabled = bool.Parse(false.ToString().ToLower(cul));
-				System.Windows.Forms.Cursor.Current = bool.Parse(false.ToString().ToLower(cul)) ? System.Windows.Forms.Cursors.WaitCursor : System.Windows.Forms.Cursors.Default;
+				__main_buttonoffline.Enabled = false;
+				System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
 				return "";
 			}catch(System.Exception ex){
 				ShowError(ex,"__main_buttstart_click");
@@ -750,13 +750,13 @@ initialize();
 		string __main_buttstop_click(){
 try{
 				__main_hard.GCCollect();
-				__main_imgscreen.Visible = bool.Parse(true.ToString().ToLower(cul));
+				__main_imgscreen.Visible = true;
 				__main_buttstatus.MyBitmap = Other.GetBitmapFromString("led-y.gif");
 				__main_hc.Clear();
-				__main_buttstop.Enabled = bool.Parse(false.ToString().ToLower(cul));
-				__main_buttstart.Enabled = bool.Parse(true.ToString().ToLower(cul));
-				__main_buttonoffline.Enabled = bool.Parse(true.ToString().ToLower(cul));
-				__main_timerbanner.Enabled = bool.Parse(true.ToString().ToLower(cul));
+				__main_buttstop.Enabled = false;
+				__main_buttstart.Enabled = true;
+				__main_buttonoffline.Enabled = true;
+				__main_timerbanner.Enabled = true;
 				return "";
 			}catch(System.Exception ex){
 				ShowError(ex,"__main_buttstop_click");
@@ -768,20 +768,20 @@ try{
 				if(__main_checkshowfiles().ToLower(cul) == false.ToString().ToLower(cul)){
 					return "";
 				}
-				System.Windows.Forms.Cursor.Current = bool.Parse(true.ToString().ToLower(cul)) ? System.Windows.Forms.Cursors.WaitCursor : System.Windows.Forms.Cursors.Default;
+				System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 				__main_hard.GCCollect();
-				__main_timerbanner.Enabled = bool.Parse(false.ToString().ToLower(cul));
+				__main_timerbanner.Enabled = false;
 				__main_generatehtml();
 				__main_hc.Clear();
 				// The still image stays over the small view while playing full screen, because
 				// that view was cleared just above.
-				__main_imgscreen.Visible = bool.Parse(true.ToString().ToLower(cul));
+				__main_imgscreen.Visible = true;
 				if(__main_flib != null){
 					CEnhancedObject.htShemotAzamim.Remove(__main_flib);}
 				htControls.Remove("__main_flib");
 				// A fresh FormLib is created for each full-screen play, after any old one is
 				// removed from htShemotAzamim and by name from htControls.
-				__main_flib = new FormLib.FormLib((Form)(object)CEnhancedObject.GetControlStringOrRef("main","frmHTML"),this);
+				__main_flib = new FormLib.FormLib((Form)CEnhancedObject.GetControlStringOrRef("main","frmHTML"),this);
 				htControls.Add("__main_flib",__main_flib);
 				if(!(CEnhancedObject.htShemotAzamim.Contains(__main_flib))){
 					CEnhancedObject.htShemotAzamim.Add(__main_flib,"__main_flib");}
@@ -797,8 +797,8 @@ try{
 					Other.Shell("ppcorient\\lndsc90.exe","");
 				}
 				__main_hcf.Clear();
-				__main_hcf.Navigate((string)("file://" + b4pdir + "/index.htm"));
-				System.Windows.Forms.Cursor.Current = bool.Parse(false.ToString().ToLower(cul)) ? System.Windows.Forms.Cursors.WaitCursor : System.Windows.Forms.Cursors.Default;
+				__main_hcf.Navigate("file://" + b4pdir + "/index.htm");
+				System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
 				return "";
 			}catch(System.Exception ex){
 				ShowError(ex,"__main_buttfull_click");
@@ -810,7 +810,7 @@ try{
 				// Runs every 200 ms while the banner timer is on. It moves the first character to
 				// the end, so the text keeps its length and scrolls. The ten spaces of padding
 				// on each side space the repeats apart.
-				var__main_banner = Other.SubString(var__main_banner,1,(int)((var__main_banner.Length - 1))) + Other.SubString(var__main_banner,0,1);
+				var__main_banner = Other.SubString(var__main_banner,1,var__main_banner.Length - 1) + Other.SubString(var__main_banner,0,1);
 				__main_labban.Text = var__main_banner;
 				return "";
 			}catch(System.Exception ex){
@@ -837,21 +837,21 @@ string var__main_index = "";
 try{
 				__main_alfiles.Clear();
 				__main_lstfiles.Items.Clear();
-				var__main_index = Other.FileSearch("__main_alfiles",(string)("myshows"),(string)("*.swf")).ToString(cul);
+				var__main_index = Other.FileSearch("__main_alfiles","myshows","*.swf").ToString(cul);
 				// Found files are sorted before listing. The list shows only file names, and
 				// frmfileopen_close adds "myshows\" back.
-				__main_alfiles.Sort(Other.GetComparar((int)1));
+				__main_alfiles.Sort(Other.GetComparar(1));
 				var__main_index = "0";
 				var_start = __main_alfiles.Count - 1;
 				var_step = (var__main_index == "" ? 0 : double.Parse(var__main_index,cul));
 				// Adds one list row per found file, from index 0 to Count - 1. With no files the
 				// loop doesn't run and nothing is selected.
 				while((var_step <= var_start)){
-					__main_lstfiles.Items.Add(System.IO.Path.GetFileName((string)(__main_alfiles[(int)(var__main_index == "" ? 0 : double.Parse(var__main_index,cul))].ToString())));
-					var__main_index = ((double)((var_step = var_step + 1))).ToString(cul);
+					__main_lstfiles.Items.Add(System.IO.Path.GetFileName(__main_alfiles[(int)(var__main_index == "" ? 0 : double.Parse(var__main_index,cul))].ToString()));
+					var__main_index = (var_step = var_step + 1).ToString(cul);
 				}
 				if(__main_alfiles.Count  >  0){
-					__main_lstfiles.SelectedIndex = (int)0;}
+					__main_lstfiles.SelectedIndex = 0;}
 				__main_frmfileopen.show();
 				return "";}catch(System.Exception ex){ShowError(ex,"__main_mnuopen_click");return "";}}
 		string __main_registerpath(){
