@@ -578,9 +578,8 @@ initialize();
 			string var__main_index = "";
 			try{
 				var__main_index = ((int)MessageBox.Show("Sure to close Tonight's Sky?"," Confirmation",MessageBoxButtons.YesNo,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1)).ToString(cul);
-				// "7" is the numeric value of DialogResult.No. Answering No cancels the close and
-				// keeps the program running.
-				if(LCompareEqual(var__main_index,"7")){
+				// Answering No cancels the close and keeps the program running.
+				if(LCompareEqual(var__main_index,((int)DialogResult.No).ToString(cul))){
 					__main_frmmain.cancelClose = true;
 					return "";}
 				// The program path is written to the registry only on a confirmed exit.
